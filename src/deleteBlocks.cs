@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class deleteBlocks : MonoBehaviour {
 
-	void onTriggerEnter2D(Collider2D other){
-		// Destroys the Collider2D component passed in, not its GameObject.
-		Destroy (other);
+	void OnTriggerEnter2D(Collider2D other){
+		// Removes the object that entered, such as a block leaving the screen.
+		Destroy (other.gameObject);
 	}
 }
