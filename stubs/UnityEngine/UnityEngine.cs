@@ -145,9 +145,7 @@ namespace UnityEngine {
 		public bool Contains (Vector3 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 	}
 
-	public struct Color {
-		public float r, g, b, a;
-	}
+	public struct Color { }
 
 	public class Texture2D : Object { }
 
