@@ -19,10 +19,8 @@ public class stage {
 		Screen.height = 480;
 		Time.deltaTime = Time.smoothDeltaTime = 1f / 60;
 
-		var gameObject = make ("game");
-		Game = gameObject.AddComponent<game> ();
-		var touch = make ("touch");
-		touch.AddComponent<touchbegan> ();
+		Game = make ("game").AddComponent<game> ();
+		make ("touch").AddComponent<touchbegan> ();
 		Game.GameOver = make ("GameOver");
 		Game.GamePlay = make ("GamePlay");
 		Game.Menu = make ("Menu");
