@@ -43,14 +43,14 @@ public class player : MonoBehaviour {
 				}
 				Vector3 v = new Vector3 (0,Time.deltaTime*yu);
 				gameObject.transform.position += v;
-				// yu drops by fallSpeed once per frame; from jumpHeight 13 it reaches zero after
-				// 13 frames.
-				yu -= fallSpeed;
+				// yu drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight 13
+				// it reaches zero after 13 of them.
+				yu -= fallSpeed * 60 * Time.deltaTime;
 				gameObject.transform.eulerAngles = new Vector3 (transform.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,ryu);
-				// Since ryu_min exceeds ryu_max this reduces to ryu >= ryu_max, so tilt stops at
-				// 21.6 - 96 = -74.4.
+				// Since ryu_min exceeds ryu_max this reduces to ryu >= ryu_max, so tilt stops about
+				// 21.6 - 96 = -74.4; it turns 3 degrees each 60th of a second.
 				if (ryu >= ryu_max || ryu >= ryu_min){
-					ryu -= 3;
+					ryu -= 3 * 60 * Time.deltaTime;
 				}
 			}
 		} else {

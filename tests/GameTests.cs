@@ -51,6 +51,17 @@ public class GameTests {
 		low = y ();
 		s.frame (touch (TouchPhase.Began));
 		Assert.True (y () > low);
+		s.frame (touch (TouchPhase.Ended));
+		// Half a second after a jump, height and tilt are alike at 60 and at 30 frames a second.
+		var after = new System.Collections.Generic.List<(float y, float tilt)> ();
+		foreach (var fps in new[] { 60, 30 }) {
+			Time.deltaTime = 1f / fps;
+			s.Do ("tap 50 50");
+			s.Do ("wait " + (fps / 2 - 2));
+			after.Add ((y (), s.Player.transform.eulerAngles.z));
+		}
+		Assert.Equal (after[0].y, after[1].y, 0.3f);
+		Assert.Equal (after[0].tilt, after[1].tilt, 5f);
 	}
 
 	[Fact]
