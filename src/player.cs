@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class player : MonoBehaviour {
 	public game gameScript;
-	private float yu = 0;
-	private float ryu;
-	private float ryu_max = -72.25f;
+	private float ySpeed = 0;
+	private float tilt;
+	private float tilt_max = -72.25f;
 	/// <summary>
-	/// ryu is the z rotation in degrees; each jump resets it to ryu_min.
+	/// tilt is the z rotation in degrees; each jump resets it to tilt_min.
 	/// </summary>
-	private float ryu_min = 21.6f;
+	private float tilt_min = 21.6f;
 	public float jumpHeight = 13;
 	public float fallSpeed = 1;
 	// Use this for initialization
@@ -16,14 +16,14 @@ public class player : MonoBehaviour {
 	
 	}
 	void reset(){
-		yu = 0;
-		ryu = ryu_min;
+		ySpeed = 0;
+		tilt = tilt_min;
 		gameObject.transform.position = new Vector3 (0,0);
 	}
 
 	void jump(){
-		yu = jumpHeight;
-		ryu = ryu_min;
+		ySpeed = jumpHeight;
+		tilt = tilt_min;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -41,16 +41,16 @@ public class player : MonoBehaviour {
 				if(gameScript.getScreenToched()){
 					jump();
 				}
-				Vector3 v = new Vector3 (0,Time.deltaTime*yu);
+				Vector3 v = new Vector3 (0,Time.deltaTime*ySpeed);
 				gameObject.transform.position += v;
-				// yu drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight 13
+				// ySpeed drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight 13
 				// it reaches zero after 13 of them.
-				yu -= fallSpeed * 60 * Time.deltaTime;
-				gameObject.transform.eulerAngles = new Vector3 (transform.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,ryu);
-				// Since ryu_min exceeds ryu_max this reduces to ryu >= ryu_max, so tilt stops about
+				ySpeed -= fallSpeed * 60 * Time.deltaTime;
+				gameObject.transform.eulerAngles = new Vector3 (transform.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,tilt);
+				// Since tilt_min exceeds tilt_max this reduces to tilt >= tilt_max, so tilt stops about
 				// 21.6 - 96 = -74.4; it turns 3 degrees each 60th of a second.
-				if (ryu >= ryu_max || ryu >= ryu_min){
-					ryu -= 3 * 60 * Time.deltaTime;
+				if (tilt >= tilt_max || tilt >= tilt_min){
+					tilt -= 3 * 60 * Time.deltaTime;
 				}
 			}
 		} else {
