@@ -17,7 +17,7 @@ public class Background : MonoBehaviour {
 		// BigTreeSpawnTime seconds.
 		if ( spawnTime > BigTreeSpawnTimeNext){
 			BigTreeSpawnTimeNext += BigTreeSpawnTime;
-			Object t = Object.Instantiate(BigTreeObject,BackgroundSpawn.gameObject.transform.position,BackgroundSpawn.gameObject.transform.rotation);
+			Object.Instantiate(BigTreeObject,BackgroundSpawn.gameObject.transform.position,BackgroundSpawn.gameObject.transform.rotation);
 		}
 	}
 }

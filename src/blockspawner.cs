@@ -11,8 +11,7 @@ public class blockspawner : MonoBehaviour {
 	public void spawnBlock(string type,float lifetime){
 		//instatiando eum novo cano
 		if (type == "blocknormal") {
-			Object tempblock = Instantiate(BlockNormal,gameObject.transform.position,gameObject.transform.rotation);
-			Blocks.Add(tempblock);
+			Blocks.Add(Instantiate(BlockNormal,gameObject.transform.position,gameObject.transform.rotation));
 
 		}
 	}

@@ -41,12 +41,11 @@ public class player : MonoBehaviour {
 				if(gameScript.getScreenToched()){
 					jump();
 				}
-				Vector3 v = new Vector3 (0,Time.deltaTime*ySpeed);
-				gameObject.transform.position += v;
+				gameObject.transform.position += new Vector3 (0,Time.deltaTime*ySpeed);
 				// ySpeed drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight 13
 				// it reaches zero after 13 of them.
 				ySpeed -= fallSpeed * 60 * Time.deltaTime;
-				gameObject.transform.eulerAngles = new Vector3 (transform.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,tilt);
+				gameObject.transform.eulerAngles = new Vector3 (gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,tilt);
 				// Since tilt_min exceeds tilt_max this reduces to tilt >= tilt_max, so tilt stops about
 				// 21.6 - 96 = -74.4; it turns 3 degrees each 60th of a second.
 				if (tilt >= tilt_max || tilt >= tilt_min){
