@@ -42,12 +42,12 @@ public class player : MonoBehaviour {
 					jump();
 				}
 				gameObject.transform.position += new Vector3 (0,Time.deltaTime*ySpeed);
-				// ySpeed drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight 13
-				// it reaches zero after 13 of them.
+				// ySpeed drops by fallSpeed each 60th of a second, at any frame rate; from jumpHeight
+				// 13 it reaches zero after 13 of them.
 				ySpeed -= fallSpeed * 60 * Time.deltaTime;
 				gameObject.transform.eulerAngles = new Vector3 (gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,tilt);
-				// Since tilt_min exceeds tilt_max this reduces to tilt >= tilt_max, so tilt stops about
-				// 21.6 - 96 = -74.4; it turns 3 degrees each 60th of a second.
+				// Since tilt_min exceeds tilt_max this reduces to tilt >= tilt_max, so tilt stops
+				// about 21.6 - 96 = -74.4; it turns 3 degrees each 60th of a second.
 				if (tilt >= tilt_max || tilt >= tilt_min){
 					tilt -= 3 * 60 * Time.deltaTime;
 				}
